@@ -115,7 +115,7 @@ namespace Selvano.Reporting.WSConnector
                 // Rebuilt and re-parsed on every call, so the reader always reflects the current
                 // CommandText.
                 textQueryInfo = new TextQueryInfo(CommandText);
-                if (textQueryInfo.ParseCommand() != (int) ParseResult.statementOk)
+                if (textQueryInfo.ParseCommand() != QueryParseResult.Ok)
                 {
                     throw new ArgumentException("Failed to parse query. Check that \"Select\" part is present and non-empty.");
                 }
@@ -143,7 +143,7 @@ namespace Selvano.Reporting.WSConnector
             if (CommandType == CommandType.StoredProcedure)
             {
                 storedProcedureQueryInfo = new StoredProcedureQueryInfo(CommandText);
-                if (storedProcedureQueryInfo.ParseCommand() != (int) ParseResult.statementOk)
+                if (storedProcedureQueryInfo.ParseCommand() != QueryParseResult.Ok)
                 {
                     throw new ArgumentException(
                         "Failed to parse Stored Procedure. Check that you use correct name and proper parameters set");

@@ -149,10 +149,10 @@ namespace Selvano.Reporting.WSConnector
         }
         private static string[] GetFields(string allFields)
         {
-            // Split on commas, except a comma that follows an earlier comma and sits inside an
-            // open parenthesis, so "id,max(a,b),name" gives "id", "max(a,b)" and "name".
+            // Split on commas, except a comma inside parentheses, so "max(a,b),id,name" gives
+            // "max(a,b)", "id" and "name".
             string[] parts =
-            Regex.Split(allFields, @"(?<!,[^(]+\([^)]+),");
+            Regex.Split(allFields, @",(?![^(]*\))");
             for( int i =0; i < parts.Length; i++)
             {
                 parts[i] = parts[i].Trim();
