@@ -1,6 +1,5 @@
 using Microsoft.SharePoint.Administration;
 using Microsoft.SharePoint.BusinessData.SharedService;
-using Microsoft.SharePoint.Utilities;
 using Microsoft.SharePoint;
 using System;
 using System.Web;

@@ -507,13 +507,13 @@ namespace Selvano.BdcModel.Model
                         }
                     }
 
-                    // The match is exact and case-sensitive against the ids as given, while the
-                    // service returns upper-case ids, so lower-case input ids are never found and
-                    // stay 0.
-                    int index = Array.IndexOf(ids, resId);
-                    if (index >= 0)
+                    // Matched without regard to case, as the ids were upper-cased for the query.
+                    for (int index = 0; index < ids.Length; index++)
                     {
-                        levels[index] = accessAllowed ? 1 : 0;
+                        if (string.Equals(ids[index], resId, StringComparison.OrdinalIgnoreCase))
+                        {
+                            levels[index] = accessAllowed ? 1 : 0;
+                        }
                     }
                 }
 

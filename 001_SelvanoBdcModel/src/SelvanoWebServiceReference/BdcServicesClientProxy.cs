@@ -45,4 +45,58 @@ namespace Selvano.BdcModel.SelvanoWebServiceReference {
         [System.Runtime.Serialization.EnumMemberAttribute()]
         Error = 1,
     }
+
+    [System.Runtime.Serialization.DataContractAttribute(Name="GenericElement", Namespace="http://schemas.datacontract.org/2004/07/Selvano.WebServices.BaseInterface")]
+    [System.Runtime.Serialization.KnownTypeAttribute(typeof(ResultSet))]
+    [System.Runtime.Serialization.KnownTypeAttribute(typeof(ResultObject))]
+    [System.Runtime.Serialization.KnownTypeAttribute(typeof(ValueElement))]
+    public class GenericElement {
+        
+        [System.Runtime.Serialization.DataMemberAttribute()]
+        public GenericElement[] ChildElements { get; set; }
+    }
+    
+    [System.Runtime.Serialization.DataContractAttribute(Name="ResultSet", Namespace="http://schemas.datacontract.org/2004/07/Selvano.WebServices.BaseInterface")]
+    public class ResultSet : GenericElement {
+        
+        [System.Runtime.Serialization.DataMemberAttribute()]
+        public int TotalResultsReturned { get; set; }
+    }
+    
+    [System.Runtime.Serialization.DataContractAttribute(Name="ResultObject", Namespace="http://schemas.datacontract.org/2004/07/Selvano.WebServices.BaseInterface")]
+    public class ResultObject : GenericElement {
+        
+        [System.Runtime.Serialization.DataMemberAttribute()]
+        public string Id { get; set; }
+    }
+    
+    [System.Runtime.Serialization.DataContractAttribute(Name="ValueElement", Namespace="http://schemas.datacontract.org/2004/07/Selvano.WebServices.BaseInterface")]
+    public class ValueElement : GenericElement {
+        
+        [System.Runtime.Serialization.DataMemberAttribute()]
+        public string Name { get; set; }
+        
+        [System.Runtime.Serialization.DataMemberAttribute()]
+        public string Value { get; set; }
+    }
+    
+    [System.Runtime.Serialization.DataContractAttribute(Name="BinaryData", Namespace="http://schemas.datacontract.org/2004/07/Selvano.WebServices.BaseInterface")]
+    public class BinaryData {
+        
+        [System.Runtime.Serialization.DataMemberAttribute()]
+        public string FileName { get; set; }
+        
+        [System.Runtime.Serialization.DataMemberAttribute()]
+        public string MimeType { get; set; }
+        
+        [System.Runtime.Serialization.DataMemberAttribute()]
+        public byte[] Content { get; set; }
+    }
+    
+    [System.Runtime.Serialization.DataContractAttribute(Name="SelvanoException", Namespace="http://schemas.datacontract.org/2004/07/Selvano.WebServices.BaseInterface")]
+    public class SelvanoException {
+        
+        [System.Runtime.Serialization.DataMemberAttribute()]
+        public ExceptionSeverity Severity { get; set; }
+    }
 }
