@@ -37,8 +37,9 @@ namespace Selvano.Reporting.WSConnector
             this.Name = this.originalCommand.Substring(0, this.originalCommand.IndexOf("(", StringComparison.InvariantCulture)).Trim();
             var commandParameters = this.originalCommand.Substring(this.originalCommand.IndexOf("(", StringComparison.InvariantCulture)).Trim(charsToTrim);
             // Splitting on double quotes lets quoted pieces keep their commas, while the other
-            // pieces are split on commas. For example, proc(id, "a,b") yields id and a,b.
-            var commandParams = commandParameters.Split(new[] { '"' }, StringSplitOptions.RemoveEmptyEntries)
+            // pieces are split on commas. Empty pieces are kept, so the quoted pieces are always the
+            // odd ones. For example, proc(id, "a,b") and proc("id", "a,b") yield id and a,b.
+            var commandParams = commandParameters.Split(new[] { '"' }, StringSplitOptions.None)
                 .Select(p => p.Trim())
                 .SelectMany((element, index) =>
                 {

@@ -64,6 +64,11 @@ namespace Selvano.Tests
             Assert.Equal("GetGraph", info.Name);
             Assert.Equal("{Id}", info.ObjectId);
             Assert.Equal("width=10,height=20", info.Options);
+
+            var quoted = new StoredProcedureQueryInfo("getgraph(\"{Id}\", \"width=10\")");
+            Assert.Equal(QueryParseResult.Ok, quoted.ParseCommand());
+            Assert.Equal("{Id}", quoted.ObjectId);
+            Assert.Equal("width=10", quoted.Options);
         }
 
         [Fact]
