@@ -508,12 +508,10 @@ namespace Selvano.BdcModel.Model
                     }
 
                     // Matched without regard to case, as the ids were upper-cased for the query.
-                    for (int index = 0; index < ids.Length; index++)
+                    int index = Array.FindIndex(ids, i => string.Equals(i, resId, StringComparison.OrdinalIgnoreCase));
+                    if (index >= 0)
                     {
-                        if (string.Equals(ids[index], resId, StringComparison.OrdinalIgnoreCase))
-                        {
-                            levels[index] = accessAllowed ? 1 : 0;
-                        }
+                        levels[index] = accessAllowed ? 1 : 0;
                     }
                 }
 
