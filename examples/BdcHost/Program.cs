@@ -57,14 +57,12 @@ namespace BdcHost
                 return 2;
             }
 
-            object argument = null;
-            if (method.GetParameters().Length == 1)
-            {
-                string text = arguments.Count > 4 ? arguments[4] : null;
-                argument = method.GetParameters()[0].ParameterType == typeof(string[]) ? (object)text.Split(',') : text;
-            }
+            var parameters = method.GetParameters();
+            string text = arguments.Count > 4 ? arguments[4] : null;
+            object[] values = parameters.Length == 0 ? new object[0]
+                : new[] { parameters[0].ParameterType == typeof(string[]) ? (object)text.Split(',') : text };
 
-            Print(method.Invoke(service, method.GetParameters().Length == 1 ? new[] { argument } : new object[0]));
+            Print(method.Invoke(service, values));
             return 0;
         }
 

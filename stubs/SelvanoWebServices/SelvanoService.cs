@@ -52,13 +52,14 @@ namespace SelvanoWebServices
         public ResultSet QueryObjects(string sessionId, string query, string criteria, string sortBy, string attributes, string options)
         {
             User user = GetUser(sessionId);
-            List<ResultObject> results = Query(query, criteria, sortBy).Select(o => new ResultObject
+            // Arrays of the declared element type: Mono's serializer rejects covariant arrays.
+            GenericElement[] results = Query(query, criteria, sortBy).Select(o => (GenericElement)new ResultObject
             {
                 Id = o.Id,
                 ChildElements = Evaluate(user, o, attributes, options)
                     .Select(v => (GenericElement)new ValueElement { Name = v.Key, Value = v.Value }).ToArray()
-            }).ToList();
-            return new ResultSet { TotalResultsReturned = results.Count, ChildElements = results.Cast<GenericElement>().ToArray() };
+            }).ToArray();
+            return new ResultSet { TotalResultsReturned = results.Length, ChildElements = results };
         }
 
         public string QueryObjectsAsXml(string sessionId, string query, string criteria, string sortBy, string attributes, string options)

@@ -99,7 +99,7 @@ namespace Selvano.Tests
             var command = new Connection("http://127.0.0.1:1/").CreateCommand();
             command.CommandText = "select id, name\nfrom [{Id}]\nwhere name=\"{Name}\"";
             command.CommandType = CommandType.Text;
-            Assert.Equal(new[] { "Id", "Name" }, ((IDataParameterCollection)((IDbCommandAnalysis)command).GetParameters())
+            Assert.Equal(new[] { "Id", "Name" }, ((IDbCommandAnalysis)command).GetParameters()
                 .Cast<IDataParameter>().Select(p => p.ParameterName));
 
             var reader = command.ExecuteReader(CommandBehavior.SchemaOnly);
