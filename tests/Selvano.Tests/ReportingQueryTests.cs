@@ -72,6 +72,25 @@ namespace Selvano.Tests
         }
 
         [Fact]
+        public void CommandsComposeJsonAndUrlWithParameterValues()
+        {
+            var text = new TextQueryInfo("select id, {Field}\nfrom [{Id}]\nwhere name=\"{Name}\"\norder by {Field}\nwith options Root={Id}");
+            Assert.Equal(QueryParseResult.Ok, text.ParseCommand());
+            var parameters = new DataParameterCollection(text.ParseParameters());
+            parameters[0].Value = "name";
+            parameters[1].Value = "PO";
+            parameters[2].Value = "a b";
+            Assert.Equal("{ \"sessionId\":\"s1\", \"query\":\"[PO]\",\"criteria\":\"name=\"a b\"\",\"sortBy\":\"name\",\"attributes\":\"id, name\",\"options\":\"Root=PO\" }",
+                text.GetCommandAsJson(parameters, "s1"));
+
+            var graph = new StoredProcedureQueryInfo("getgraph({Id}, \"width=10,root={Id}\")");
+            graph.ParseCommand();
+            var graphParameters = new DataParameterCollection(graph.ParseParameters());
+            graphParameters[0].Value = "P1";
+            Assert.Equal("GetGraphAsStream?sessionid=s1&objectid=\"P1\"&options=\"width=10,root=P1\"", graph.GetCommandAsUrl(graphParameters, "s1"));
+        }
+
+        [Fact]
         public void TextReaderMapsResultHierarchy()
         {
             var info = new TextQueryInfo("select id, name\nfrom [PO,PG]");
