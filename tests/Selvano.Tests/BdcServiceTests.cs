@@ -84,7 +84,7 @@ namespace Selvano.Tests
             Assert.Null(service.GetEmbeddedFile("P1/Missing(embedded)"));
 
             Assert.Equal("Budget;2024;1200", Encoding.UTF8.GetString(service.GetEmbeddedFileContents("P1/Budget(embedded)").ToArray()));
-            Assert.Equal(new long[] { 1, 0 }, service.EmbeddedFileCheckAccessForIds(new[] { "P1/Budget(embedded)", "X9/Notes(embedded)" }));
+            Assert.Equal(new long[] { 1, 1, 0 }, service.EmbeddedFileCheckAccessForIds(new[] { "P1/Budget(embedded)", "P1/Instructions(embedded)", "X9/Notes(embedded)" }));
         }
 
         [Fact]

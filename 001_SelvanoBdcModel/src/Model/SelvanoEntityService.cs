@@ -507,11 +507,14 @@ namespace Selvano.BdcModel.Model
                         }
                     }
 
-                    // Matched without regard to case, as the ids were upper-cased for the query.
-                    int index = Array.FindIndex(ids, i => string.Equals(i, resId, StringComparison.OrdinalIgnoreCase));
-                    if (index >= 0)
+                    // Matched without regard to case, as the ids were upper-cased for the query. Every
+                    // input id that matches is set, e.g. several files of one object.
+                    for (int index = 0; index < ids.Length; index++)
                     {
-                        levels[index] = accessAllowed ? 1 : 0;
+                        if (string.Equals(ids[index], resId, StringComparison.OrdinalIgnoreCase))
+                        {
+                            levels[index] = accessAllowed ? 1 : 0;
+                        }
                     }
                 }
 
