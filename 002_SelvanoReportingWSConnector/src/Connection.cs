@@ -364,7 +364,7 @@ namespace Selvano.Reporting.WSConnector
                 else
                 {
                     //Use configuration generated from connection string
-                    WSHttpBinding binding = new WSHttpBinding(this.IntegratedSecurity ? SecurityMode.Message : SecurityMode.None)
+                    WSHttpBinding binding = new WSHttpBinding(this.IntegratedSecurity ? SecurityMode.Message : endpointAddress.Uri.Scheme == Uri.UriSchemeHttps ? SecurityMode.Transport : SecurityMode.None)
                                                 {
                                                     AllowCookies = true, 
                                                     HostNameComparisonMode = HostNameComparisonMode.WeakWildcard,
@@ -433,6 +433,7 @@ namespace Selvano.Reporting.WSConnector
             {
                 using (ServiceClient serviceClient = this.InitClient())
                 {
+                    ServicePointManager.ServerCertificateValidationCallback -= ValidateServerCertificate;
                     ServicePointManager.ServerCertificateValidationCallback += ValidateServerCertificate;
 
                     if (this.IntegratedSecurity)

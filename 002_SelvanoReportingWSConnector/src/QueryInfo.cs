@@ -51,7 +51,7 @@ namespace Selvano.Reporting.WSConnector
             var capturesList = new List<string>();
             // Matches "{Name}" or "{ Name }" with word characters only, keeping duplicates in
             // order. For example, "x {A} y { B } {A}" yields A, B, A.
-            MatchCollection matchCollection = Regex.Matches(this.originalCommand, @"\{\s*(\w+)\s*\}");
+            MatchCollection matchCollection = Regex.Matches(this.originalCommand ?? string.Empty, @"\{\s*(\w+)\s*\}");
             foreach (Match match in matchCollection)
             {
                 if (match.Groups.Count > 1)
@@ -76,7 +76,7 @@ namespace Selvano.Reporting.WSConnector
             {
                 // Every occurrence is replaced, with or without spaces inside the braces. For
                 // example, "{ Id }" with Id = 42 becomes "42".
-                return System.Text.RegularExpressions.Regex.Replace(input, @"\{\s*" + queryParameter.ParameterName + @"\s*\}", queryParameter.Value.ToString());
+                return System.Text.RegularExpressions.Regex.Replace(input, @"\{\s*" + queryParameter.ParameterName + @"\s*\}", match => Convert.ToString(queryParameter.Value));
             }
 
             return input;

@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.Text.RegularExpressions;
+using System.Web;
 
 namespace Selvano.Reporting.WSConnector
 {
@@ -141,10 +142,11 @@ namespace Selvano.Reporting.WSConnector
                 }
             }
             // The braces are doubled because string.Format would read single braces as
-            // placeholders.
+            // placeholders. Each value is escaped as a JSON string.
             jsonCommand =
                 string.Format(System.Globalization.CultureInfo.InvariantCulture, "{{ \"sessionId\":\"{0}\", \"query\":\"{1}\",\"criteria\":\"{2}\",\"sortBy\":\"{3}\",\"attributes\":\"{4}\",\"options\":\"{5}\" }}",
-                                sessionId, queryText, filters, orderText, fieldsText, options);
+                                HttpUtility.JavaScriptStringEncode(sessionId), HttpUtility.JavaScriptStringEncode(queryText), HttpUtility.JavaScriptStringEncode(filters),
+                                HttpUtility.JavaScriptStringEncode(orderText), HttpUtility.JavaScriptStringEncode(fieldsText), HttpUtility.JavaScriptStringEncode(options));
             return jsonCommand;
         }
         private static string[] GetFields(string allFields)

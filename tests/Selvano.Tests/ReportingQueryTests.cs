@@ -54,6 +54,8 @@ namespace Selvano.Tests
             parameters[1].Value = "x";
             Assert.Equal("[PO] a=\"x\" PO", info.ApplyParameters("[{Id}] a=\"{ Name }\" { Id }", parameters));
             Assert.Equal(string.Empty, info.ApplyParameters(null, parameters));
+            parameters[1].Value = null;
+            Assert.Equal("a=\"\"", info.ApplyParameters("a=\"{Name}\"", parameters));
         }
 
         [Fact]
@@ -80,7 +82,7 @@ namespace Selvano.Tests
             parameters[0].Value = "name";
             parameters[1].Value = "PO";
             parameters[2].Value = "a b";
-            Assert.Equal("{ \"sessionId\":\"s1\", \"query\":\"[PO]\",\"criteria\":\"name=\"a b\"\",\"sortBy\":\"name\",\"attributes\":\"id, name\",\"options\":\"Root=PO\" }",
+            Assert.Equal("{ \"sessionId\":\"s1\", \"query\":\"[PO]\",\"criteria\":\"name=\\\"a b\\\"\",\"sortBy\":\"name\",\"attributes\":\"id, name\",\"options\":\"Root=PO\" }",
                 text.GetCommandAsJson(parameters, "s1"));
 
             var graph = new StoredProcedureQueryInfo("getgraph({Id}, \"width=10,root={Id}\")");

@@ -1,5 +1,6 @@
 using System;
 using System.Linq;
+using System.Net;
 using System.Reflection;
 using System.ServiceModel;
 using Microsoft.ReportingServices.DataProcessing;
@@ -87,6 +88,9 @@ namespace Selvano.Tests
             Connection connection = Open();
             CreateCommand(connection, CommandType.Text, "from [{Id}]", "Id", "PO").ExecuteReader(CommandBehavior.SingleResult);
             string sessionId = (string)typeof(Connection).GetField("sessionId", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(connection);
+            connection.Close();
+            CreateCommand(connection, CommandType.Text, "from [{Id}]", "Id", "PO").ExecuteReader(CommandBehavior.SingleResult);
+            Assert.Single(ServicePointManager.ServerCertificateValidationCallback.GetInvocationList(), d => d.Method.Name == "ValidateServerCertificate");
             connection.Close();
 
             using (var client = new ServiceClient(new WSHttpBinding(SecurityMode.None), new EndpointAddress(fixture.Url)))
