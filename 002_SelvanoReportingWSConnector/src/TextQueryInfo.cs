@@ -145,8 +145,7 @@ namespace Selvano.Reporting.WSConnector
             // placeholders. Each value is escaped as a JSON string.
             jsonCommand =
                 string.Format(System.Globalization.CultureInfo.InvariantCulture, "{{ \"sessionId\":\"{0}\", \"query\":\"{1}\",\"criteria\":\"{2}\",\"sortBy\":\"{3}\",\"attributes\":\"{4}\",\"options\":\"{5}\" }}",
-                                HttpUtility.JavaScriptStringEncode(sessionId), HttpUtility.JavaScriptStringEncode(queryText), HttpUtility.JavaScriptStringEncode(filters),
-                                HttpUtility.JavaScriptStringEncode(orderText), HttpUtility.JavaScriptStringEncode(fieldsText), HttpUtility.JavaScriptStringEncode(options));
+                                Array.ConvertAll(new[] { sessionId, queryText, filters, orderText, fieldsText, options }, HttpUtility.JavaScriptStringEncode));
             return jsonCommand;
         }
         private static string[] GetFields(string allFields)
