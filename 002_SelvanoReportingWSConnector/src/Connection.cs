@@ -329,7 +329,7 @@ namespace Selvano.Reporting.WSConnector
             }
             return retVal;
         }
-        #region Private heplers
+        #region Private helpers
         /// <summary>
         /// Dispose resources
         /// </summary>
@@ -413,8 +413,7 @@ namespace Selvano.Reporting.WSConnector
             foreach (OperationDescription opDesc in endpoint.Contract.Operations)
             {
                 DataContractSerializerOperationBehavior dataContractBehavior =
-                    opDesc.Behaviors.Find<DataContractSerializerOperationBehavior>()
-                        as DataContractSerializerOperationBehavior;
+                    opDesc.Behaviors.Find<DataContractSerializerOperationBehavior>();
                 if (dataContractBehavior == null)
                 {
                     dataContractBehavior = new DataContractSerializerOperationBehavior(opDesc);
@@ -503,6 +502,6 @@ namespace Selvano.Reporting.WSConnector
 
             return false;
         }
-        #endregion Private heplers
+        #endregion Private helpers
     }
 }
