@@ -93,7 +93,7 @@ namespace Selvano.Reporting.WSConnector
             }
 
             // Unknown names yield -1 instead of throwing, and GetValue returns null for -1.
-            var ordinal = this.reportedAttributes.ContainsKey(fieldName) == true ? this.reportedAttributes[fieldName] : -1;
+            var ordinal = this.reportedAttributes.ContainsKey(fieldName) ? this.reportedAttributes[fieldName] : -1;
             Logger.WriteLog("GetOrdinal():" + fieldName + ":" + ordinal, Logger.Level.Trace);
             return ordinal;
         }
@@ -112,10 +112,10 @@ namespace Selvano.Reporting.WSConnector
                 return false;
             }
 
-            var driveTable = this.GetDataTable();
+            var dataTable = this.GetDataTable();
             // Null until SetResultXml has loaded a result that contains an "object" table, and
             // again after Dispose.
-            if (driveTable == null)
+            if (dataTable == null)
             {
                 return false;
             }
@@ -123,8 +123,8 @@ namespace Selvano.Reporting.WSConnector
             // The index advances on every call, so once this returns false it keeps returning
             // false.
             this.currentRowIndex++;
-            Logger.WriteLog("Read end: " + (this.currentRowIndex < driveTable.Rows.Count), Logger.Level.Trace);
-            return (this.currentRowIndex < driveTable.Rows.Count);
+            Logger.WriteLog("Read end: " + (this.currentRowIndex < dataTable.Rows.Count), Logger.Level.Trace);
+            return (this.currentRowIndex < dataTable.Rows.Count);
         }
 
         /// <summary>
@@ -149,12 +149,12 @@ namespace Selvano.Reporting.WSConnector
             Logger.WriteLog("GetValue(): For field index: " + fieldIndex, Logger.Level.Trace);
             object value = null;
 
-            var driveTable = this.GetDataTable();
+            var dataTable = this.GetDataTable();
             // Returns null instead of throwing for field -1, a missing or empty table, or a
             // position past the last row.
-            if (fieldIndex != -1 && driveTable != null && driveTable.Rows.Count > 0 && this.currentRowIndex < driveTable.Rows.Count)
+            if (fieldIndex != -1 && dataTable != null && dataTable.Rows.Count > 0 && this.currentRowIndex < dataTable.Rows.Count)
             {
-                var dataRow = driveTable.Rows[this.currentRowIndex];
+                var dataRow = dataTable.Rows[this.currentRowIndex];
 
                 value = dataRow[fieldIndex];
             }
@@ -171,14 +171,14 @@ namespace Selvano.Reporting.WSConnector
             this.dataCache = new DataSet("WS Result") { Locale = CultureInfo.InvariantCulture };
 
             // A null resolver stops LoadXml from fetching external DTDs or entities.
-            var loggingDoc = new XmlDocument { XmlResolver = null };
+            var resultDocument = new XmlDocument { XmlResolver = null };
             XmlNode rowNode;
             try
             {
-                loggingDoc.LoadXml(resultXml);
+                resultDocument.LoadXml(resultXml);
                 // The query is relative to the document, so ResultSetHierarchy must be the root
                 // element.
-                rowNode = loggingDoc.SelectSingleNode("ResultSetHierarchy");
+                rowNode = resultDocument.SelectSingleNode("ResultSetHierarchy");
             }
             catch (XmlException e)
             {
@@ -240,8 +240,7 @@ namespace Selvano.Reporting.WSConnector
                 return null;
             }
 
-            var dataTable = this.dataCache.Tables["object"];
-            return dataTable;
+            return this.dataCache.Tables["object"];
         }
     }
 }
