@@ -52,34 +52,34 @@ namespace Selvano.Reporting.WSConnector
             {
                 // Splitting on '\n' leaves the '\r' of CRLF text, which would break StartsWith and
                 // the joined query.
-                string temp = lines[i].Trim().Replace("\r", string.Empty);
-                lines[i] = temp;
+                string line = lines[i].Trim().Replace("\r", string.Empty);
+                lines[i] = line;
                 // Only the first line starting with each keyword counts. The match is a prefix
                 // match that ignores case, so any word beginning with a keyword is taken as that
                 // keyword.
-                if (fieldsIndex < 0 && temp.StartsWith(ResultFieldsKeyWord, StringComparison.OrdinalIgnoreCase))
+                if (fieldsIndex < 0 && line.StartsWith(ResultFieldsKeyWord, StringComparison.OrdinalIgnoreCase))
                 {
                     fieldsIndex = i;
-                    ResultFields = temp.Substring(ResultFieldsKeyWord.Length).Trim();
+                    ResultFields = line.Substring(ResultFieldsKeyWord.Length).Trim();
                 }
-                if ( fromIndex < 0 && temp.StartsWith(QueryKeyWord, StringComparison.OrdinalIgnoreCase))
+                if ( fromIndex < 0 && line.StartsWith(QueryKeyWord, StringComparison.OrdinalIgnoreCase))
                 {
                     fromIndex = i;
                 }
-                if (whereIndex < 0 && temp.StartsWith(FilterKeyWord, StringComparison.OrdinalIgnoreCase))
+                if (whereIndex < 0 && line.StartsWith(FilterKeyWord, StringComparison.OrdinalIgnoreCase))
                 {
                     whereIndex = i;
-                    Filters = temp.Substring(FilterKeyWord.Length).Trim();
+                    Filters = line.Substring(FilterKeyWord.Length).Trim();
                 }
-                if (orderIndex < 0 && temp.StartsWith(SortByKeyWord, StringComparison.OrdinalIgnoreCase))
+                if (orderIndex < 0 && line.StartsWith(SortByKeyWord, StringComparison.OrdinalIgnoreCase))
                 {
                     orderIndex = i;
-                    SortBy = temp.Substring(SortByKeyWord.Length).Trim();
+                    SortBy = line.Substring(SortByKeyWord.Length).Trim();
                 }
-                if (optionsIndex < 0 && temp.StartsWith(OptionsKeyWord, StringComparison.OrdinalIgnoreCase))
+                if (optionsIndex < 0 && line.StartsWith(OptionsKeyWord, StringComparison.OrdinalIgnoreCase))
                 {
                     optionsIndex = i;
-                    Options = temp.Substring(OptionsKeyWord.Length).Trim();
+                    Options = line.Substring(OptionsKeyWord.Length).Trim();
                 }
             }
             // A missing from line fails before the fields are set, so FieldCount stays 0.
@@ -119,7 +119,6 @@ namespace Selvano.Reporting.WSConnector
 
         public string GetCommandAsJson(Microsoft.ReportingServices.DataProcessing.IDataParameterCollection queryParameters, string sessionId)
         {
-            string jsonCommand;
             string queryText = Query ?? String.Empty;
             string fieldsText = ResultFields ?? String.Empty;
             string orderText = SortBy ?? String.Empty;
@@ -143,10 +142,8 @@ namespace Selvano.Reporting.WSConnector
             }
             // The braces are doubled because string.Format would read single braces as
             // placeholders. Each value is escaped as a JSON string.
-            jsonCommand =
-                string.Format(System.Globalization.CultureInfo.InvariantCulture, "{{ \"sessionId\":\"{0}\", \"query\":\"{1}\",\"criteria\":\"{2}\",\"sortBy\":\"{3}\",\"attributes\":\"{4}\",\"options\":\"{5}\" }}",
+            return string.Format(System.Globalization.CultureInfo.InvariantCulture, "{{ \"sessionId\":\"{0}\", \"query\":\"{1}\",\"criteria\":\"{2}\",\"sortBy\":\"{3}\",\"attributes\":\"{4}\",\"options\":\"{5}\" }}",
                                 Array.ConvertAll(new[] { sessionId, queryText, filters, orderText, fieldsText, options }, HttpUtility.JavaScriptStringEncode));
-            return jsonCommand;
         }
         private static string[] GetFields(string allFields)
         {
