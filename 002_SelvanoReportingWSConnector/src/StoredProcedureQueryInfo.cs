@@ -35,11 +35,11 @@ namespace Selvano.Reporting.WSConnector
 
             // The command must contain "(": IndexOf returns -1 otherwise, and Substring throws.
             this.Name = this.originalCommand.Substring(0, this.originalCommand.IndexOf("(", StringComparison.InvariantCulture)).Trim();
-            var commandParameters = this.originalCommand.Substring(this.originalCommand.IndexOf("(", StringComparison.InvariantCulture)).Trim(charsToTrim);
+            var parameterText = this.originalCommand.Substring(this.originalCommand.IndexOf("(", StringComparison.InvariantCulture)).Trim(charsToTrim);
             // Splitting on double quotes lets quoted pieces keep their commas, while the other
             // pieces are split on commas. Empty pieces are kept, so the quoted pieces are always the
             // odd ones. For example, proc(id, "a,b") and proc("id", "a,b") yield id and a,b.
-            var commandParams = commandParameters.Split(new[] { '"' }, StringSplitOptions.None)
+            var commandParams = parameterText.Split(new[] { '"' }, StringSplitOptions.None)
                 .Select(p => p.Trim())
                 .SelectMany((element, index) =>
                 {
@@ -89,8 +89,7 @@ namespace Selvano.Reporting.WSConnector
             // Values go in as they are, inside double quotes and without URL encoding. For
             // example, session s1, object 7 and no options give
             // GetGraphAsStream?sessionid=s1&objectid="7"&options="".
-            var url = string.Format(CultureInfo.InvariantCulture, "GetGraphAsStream?sessionid={0}&objectid=\"{1}\"&options=\"{2}\"", sessionId, objectId, options);
-            return url;
+            return string.Format(CultureInfo.InvariantCulture, "GetGraphAsStream?sessionid={0}&objectid=\"{1}\"&options=\"{2}\"", sessionId, objectId, options);
         }
     }
 }
