@@ -195,14 +195,9 @@ namespace Selvano.Reporting.WSConnector
         [StrongNameIdentityPermission(SecurityAction.LinkDemand, PublicKey = MSPublicKey)]
         public IDataParameterCollection GetParameters()
         {
-            {
-                var q = new QueryInfo(CommandText);
-               
-
-                // The parameters are parsed from CommandText without running the query; Parameters
-                // is left unchanged and a new collection is returned.
-                return new DataParameterCollection(q.ParseParameters());
-            }
+            // The parameters are parsed from CommandText without running the query; Parameters
+            // is left unchanged and a new collection is returned.
+            return new DataParameterCollection(new QueryInfo(CommandText).ParseParameters());
         }
 
         protected virtual void Dispose(bool disposeManaged)
