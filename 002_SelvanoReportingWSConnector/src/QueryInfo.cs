@@ -29,20 +29,20 @@ namespace Selvano.Reporting.WSConnector
             }
         }
 
-        public string ApplyParameters(string commandTextField, IDataParameterCollection queryParameters)
+        public string ApplyParameters(string commandText, IDataParameterCollection queryParameters)
         {
             // Null becomes empty, so the result is never null.
-            commandTextField = commandTextField ?? string.Empty;
+            commandText = commandText ?? string.Empty;
 
             if (queryParameters != null)
             {
                 foreach (IDataParameter queryParameter in queryParameters)
                 {
-                    commandTextField = ReplaceParameters(queryParameter, commandTextField);
+                    commandText = ReplaceParameters(queryParameter, commandText);
                 }
             }
 
-            return commandTextField;
+            return commandText;
         }
 
         public ReadOnlyCollection<string> ParseParameters()
