@@ -389,7 +389,7 @@ namespace Selvano.BdcModel.Model
                 connection =>
                 {
                     Log.WriteLogEntry("SelvanoEntityService.GetAssociations",
-                        string.Format("{0}", query),
+                        query,
                         ErrorCode.Success);
 
                     return connection.Client.QueryObjects(connection.SessionId, 
@@ -400,17 +400,17 @@ namespace Selvano.BdcModel.Model
                         "Caller=BDC");
                 });
 
-            List<Entity> walkers = new List<Entity>();
+            List<Entity> entities = new List<Entity>();
 
             // Results are materialised now so that the ObjectCache side effects happen inside this
             // call.
             if (resultSet.TotalResultsReturned > 0)
             {
-                walkers.AddRange(resultSet.ChildElements.Cast<ResultObject>().Select(rObject =>
+                entities.AddRange(resultSet.ChildElements.Cast<ResultObject>().Select(rObject =>
                     CreateEntityFromResultObject(rObject, embeddedDataAttributesQueried)));
             }
 
-            return walkers;
+            return entities;
         }
         
         public IEnumerable<Entity> GetRootEntities()
@@ -474,7 +474,7 @@ namespace Selvano.BdcModel.Model
                     connection =>
                     {
                         Log.WriteLogEntry("SelvanoEntityService.SelvanoEntityCheckAccessForIds", 
-                            string.Format("{0}", query),
+                            query,
                             ErrorCode.Success);
 
                         return connection.Client.QueryObjects(connection.SessionId, 
@@ -613,7 +613,7 @@ namespace Selvano.BdcModel.Model
                         connection =>
                         {
                             Log.WriteLogEntry("SelvanoEntityService.GetEmbeddedFile",
-                                string.Format("{0}", fullId),
+                                fullId,
                                 ErrorCode.Success);
 
                             T embeddedFile = null;
@@ -655,16 +655,16 @@ namespace Selvano.BdcModel.Model
         {
             return SharepointInterfaceFunction("GetAllEmbeddedFiles", () =>
                 {
-                    List<T> walkers = new List<T>();
+                    List<T> embeddedFiles = new List<T>();
 
                     // if no id is given, use the root object instead.
                     id = string.IsNullOrEmpty(id) ? GetCrawlRootSet() : id.ToUpper();
 
-                    // optimalization: check from cache for objects without embedded data,
+                    // optimisation: check from cache for objects without embedded data,
                     // currently building up through forward relations crawl.
                     if (ObjectCache.Instance.IsObjectWithoutEmbeddedData(id))
                     {
-                        return walkers;
+                        return embeddedFiles;
                     }
 
                     string query = string.Format("[{0}]",
@@ -675,7 +675,7 @@ namespace Selvano.BdcModel.Model
                         connection =>
                         {
                             Log.WriteLogEntry("SelvanoEntityService.GetAllEmbeddedFiles",
-                                string.Format("{0}", query),
+                                query,
                                 ErrorCode.Success);
 
                             return connection.Client.QueryObjects(connection.SessionId,
@@ -700,7 +700,7 @@ namespace Selvano.BdcModel.Model
                                 // comma-separated value.
                                 string[] attributes = valueElement.Value.Split(',');
 
-                                walkers.AddRange(
+                                embeddedFiles.AddRange(
                                     attributes.Select(
                                         attribute => new T
                                             {
@@ -712,7 +712,7 @@ namespace Selvano.BdcModel.Model
                         }
                     }
 
-                    return walkers;
+                    return embeddedFiles;
                 });
         }
 
@@ -748,7 +748,7 @@ namespace Selvano.BdcModel.Model
                         connection =>
                             {
                                 Log.WriteLogEntry("SelvanoEntityService.GetEmbeddedFileContents",
-                                    string.Format("{0}", fullId),
+                                    fullId,
                                     ErrorCode.Success);
 
                                 return connection.Client.GetBinaryData(connection.SessionId,
