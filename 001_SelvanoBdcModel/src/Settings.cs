@@ -15,10 +15,10 @@ namespace Selvano.BdcModel
             // Get service instance
             var bdcService = SPFarm.Local.Services.GetValue<BdcService>();
 
-            var BDCModel = bdcService.GetDatabaseBackedMetadataCatalog(SPServiceContext.Current);
+            var metadataCatalog = bdcService.GetDatabaseBackedMetadataCatalog(SPServiceContext.Current);
             // Always reads the system named Selvano.Model, whatever instance the caller uses;
             // per-instance settings come from the overload below.
-            var selvanoSys = BDCModel.GetLobSystem("Selvano.Model");
+            var selvanoSys = metadataCatalog.GetLobSystem("Selvano.Model");
             object ret;
             // A missing property returns an empty string rather than throwing, so callers cannot
             // tell an absent property from one set to empty.
